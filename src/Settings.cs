@@ -13,11 +13,12 @@ namespace SamFirm.SamFirm
       System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
       if (System.IO.File.Exists(path))
         lines.AddRange(System.IO.File.ReadAllLines(path));
+      string setting = name + "=" + value;
       int index = lines.FindIndex(line => line.StartsWith(name + "="));
       if (index < 0)
-        lines.Add(name + "=" + value);
+        lines.Add(setting);
       else
-        lines[index] = name + "=" + value;
+        lines[index] = setting;
       System.IO.File.WriteAllLines(path, (System.Collections.Generic.IEnumerable<string>) lines);
     }
   }
