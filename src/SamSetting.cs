@@ -84,6 +84,7 @@ namespace SamFirm.SamFirm
         this.mainForm.model_textbox.AutoCompleteMode = AutoCompleteMode.None;
         this.mainForm.region_textbox.AutoCompleteMode = AutoCompleteMode.None;
         this.mainForm.listBox1.Enabled = true;
+        this.mainForm.listBox1.Visible = true;
       }
       this.Close();
     }
@@ -93,9 +94,9 @@ namespace SamFirm.SamFirm
       if (string.IsNullOrEmpty(this.Txt_NewModel.Text))
         return;
       string input = System.IO.File.ReadAllText(Logger.ModelsPath);
-      // The typed text is a regular expression, and a match anywhere in the file counts as already
+      // The typed text is matched as it is, and a match anywhere in the file counts as already
       // added. A name that is part of an existing line, such as a shorter prefix, is refused.
-      string str = new System.Text.RegularExpressions.Regex(this.Txt_NewModel.Text).Match(input).ToString();
+      string str = new System.Text.RegularExpressions.Regex(System.Text.RegularExpressions.Regex.Escape(this.Txt_NewModel.Text)).Match(input).ToString();
       if (str.Contains(this.Txt_NewModel.Text))
       {
         Logger.WriteLine_infoDarkBlue("\n==> ");
@@ -149,7 +150,7 @@ namespace SamFirm.SamFirm
       string input = System.IO.File.ReadAllText(Logger.RegionPath);
       // As with models, a match of the code anywhere in the file counts as a duplicate, including
       // inside a country name.
-      string str3 = new System.Text.RegularExpressions.Regex(str1).Match(input).ToString();
+      string str3 = new System.Text.RegularExpressions.Regex(System.Text.RegularExpressions.Regex.Escape(str1)).Match(input).ToString();
       if (str3.Contains(str1))
       {
         Logger.WriteLine_infoDarkBlue("\n==> ");
@@ -308,7 +309,7 @@ namespace SamFirm.SamFirm
       this.Chk_zip_Del.Text = "Delete Zip File after Extract";
       this.Chk_zip_Del.UseVisualStyleBackColor = true;
       this.Chk_Decrypt_del.AutoSize = true;
-      this.Chk_Decrypt_del.Enabled = false;
+      this.Chk_Decrypt_del.Enabled = true;
       this.Chk_Decrypt_del.Location = new System.Drawing.Point(6, 86);
       this.Chk_Decrypt_del.Name = "Chk_Decrypt_del";
       this.Chk_Decrypt_del.Size = new System.Drawing.Size(114, 17);

@@ -111,7 +111,7 @@ namespace SamFirm.SamFirm.Tests
         Click(dialog, "Btn_Save");
       });
       Assert.Equal(new[] { "Search=True", "AutoDelete=False", "AutoDecrypt=True", "ZipExtract=False", "ZipDelete=False", "Directory=True" }, File.ReadAllLines(SettingsFile));
-      Assert.True(this.mainForm.listBox1.Enabled);
+      Assert.True(this.mainForm.listBox1.Visible && this.mainForm.listBox1.Enabled);
       Assert.Equal(AutoCompleteMode.None, this.mainForm.model_textbox.AutoCompleteMode);
       Assert.Equal(AutoCompleteMode.None, this.mainForm.region_textbox.AutoCompleteMode);
     }
