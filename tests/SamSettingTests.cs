@@ -72,6 +72,13 @@ namespace SamFirm.SamFirm.Tests
       Assert.Equal(new[] { "SM-G930F", "SM-J700H", "SM-A520F" }, File.ReadAllLines(ModelsFile));
       Assert.Equal("\n==> New Model ( SM-A520F ) added successfully", Logger.LogBox.Text);
       Assert.Equal(new[] { "SM-G930F", "SM-J700H", "SM-A520F" }, this.mainForm.model_textbox.Items.Cast<string>());
+
+      this.InSettings(dialog =>
+      {
+        Type(Box(dialog, "Txt_NewModel"), "sm-x[1");
+        Click(dialog, "Btn_NewModel");
+      });
+      Assert.Equal("SM-X[1", File.ReadAllLines(ModelsFile).Last());
     }
 
     [Fact]
@@ -88,6 +95,14 @@ namespace SamFirm.SamFirm.Tests
       Assert.Equal(new[] { "Egypt (EGY)", "France (XEF)", "Italy (ITV)" }, File.ReadAllLines(RegionFile));
       Assert.Equal("\n==> New Country Code : Italy (ITV) added successfully", Logger.LogBox.Text);
       Assert.Equal(new[] { "Egypt (EGY)", "France (XEF)", "Italy (ITV)" }, this.mainForm.region_textbox.Items.Cast<string>());
+
+      this.InSettings(dialog =>
+      {
+        Type(Box(dialog, "Txt_NewRegion"), "narnia");
+        Type(Box(dialog, "Txt_NewCode"), "[nr");
+        Click(dialog, "Btn_NewRegion");
+      });
+      Assert.Equal("Narnia ([NR)", File.ReadAllLines(RegionFile).Last());
     }
 
     [Fact]
@@ -121,6 +136,7 @@ namespace SamFirm.SamFirm.Tests
     {
       this.InSettings(dialog =>
       {
+        Assert.True(dialog.Chk_Decrypt_del.Enabled);
         dialog.Chk_zip_Extract.Checked = true;
         Assert.True(dialog.Chk_zip_Del.Enabled);
         dialog.Chk_zip_Del.Checked = true;
