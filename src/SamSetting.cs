@@ -412,7 +412,7 @@ namespace SamFirm.SamFirm
       this.groupBox3.ResumeLayout(false);
       this.groupBox3.PerformLayout();
       this.ResumeLayout(false);
-      ldr.v.load_resources((Form) this);
+      ldr.FormResources.load_resources(this);
     }
   }
 }
