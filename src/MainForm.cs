@@ -22,8 +22,8 @@ namespace SamFirm.SamFirm
     {
       this.InitializeComponent();
       Logger.LogBox = this.log_textbox;
-      this.model_textbox.Items.AddRange((object[]) Logger.Models);
-      this.region_textbox.Items.AddRange((object[]) Logger.Region);
+      this.model_textbox.Items.AddRange(Logger.Models);
+      this.region_textbox.Items.AddRange(Logger.Region);
     }
 
     /// <summary>
@@ -33,8 +33,8 @@ namespace SamFirm.SamFirm
     private void Btn_Setting_Click(object sender, System.EventArgs e)
     {
       if (this.samSetting == null)
-        this.samSetting = new SamSetting((Form) this);
-      int num = (int) this.samSetting.ShowDialog((IWin32Window) this);
+        this.samSetting = new SamSetting(this);
+      this.samSetting.ShowDialog(this);
     }
 
     protected override void Dispose(bool disposing)
@@ -100,13 +100,13 @@ namespace SamFirm.SamFirm
       this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
       this.BackColor = System.Drawing.Color.White;
       this.ClientSize = new System.Drawing.Size(398, 337);
-      this.Controls.Add((Control) this.label1);
-      this.Controls.Add((Control) this.model_textbox);
-      this.Controls.Add((Control) this.label2);
-      this.Controls.Add((Control) this.region_textbox);
-      this.Controls.Add((Control) this.Btn_Setting);
-      this.Controls.Add((Control) this.listBox1);
-      this.Controls.Add((Control) this.log_textbox);
+      this.Controls.Add(this.label1);
+      this.Controls.Add(this.model_textbox);
+      this.Controls.Add(this.label2);
+      this.Controls.Add(this.region_textbox);
+      this.Controls.Add(this.Btn_Setting);
+      this.Controls.Add(this.listBox1);
+      this.Controls.Add(this.log_textbox);
       this.Name = nameof (MainForm);
       this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
       this.Text = "Models and Regions";

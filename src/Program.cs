@@ -10,7 +10,7 @@ namespace SamFirm.SamFirm
       Program.LoadLists();
       Application.EnableVisualStyles();
       Application.SetCompatibleTextRenderingDefault(false);
-      Application.Run((Form) new MainForm());
+      Application.Run(new MainForm());
     }
 
     /// <summary>Points Logger at the data files beside the program and reads their lines.</summary>

@@ -46,8 +46,8 @@ namespace SamFirm.SamFirm
 
     private void LoadStringFromFile()
     {
-      this.ModelsCompare = new System.Collections.Generic.List<string>((System.Collections.Generic.IEnumerable<string>) System.IO.File.ReadAllLines(Logger.ModelsPath));
-      this.RegionCompare = new System.Collections.Generic.List<string>((System.Collections.Generic.IEnumerable<string>) System.IO.File.ReadAllLines(Logger.RegionPath));
+      this.ModelsCompare = new System.Collections.Generic.List<string>(System.IO.File.ReadAllLines(Logger.ModelsPath));
+      this.RegionCompare = new System.Collections.Generic.List<string>(System.IO.File.ReadAllLines(Logger.RegionPath));
     }
 
     private void SamSetting_Load(object sender, System.EventArgs e)
@@ -55,7 +55,7 @@ namespace SamFirm.SamFirm
       this.Txt_NewModel.Text = string.Empty;
       this.Txt_NewRegion.Text = string.Empty;
       this.Txt_NewCode.Text = string.Empty;
-      this.ActiveControl = (Control) this.Txt_NewModel;
+      this.ActiveControl = this.Txt_NewModel;
       SendMessage(this.Txt_NewModel.Handle, 5377, 1, "Example..  SM-J700H ");
       SendMessage(this.Txt_NewRegion.Handle, 5377, 1, "Example..  Egypt ");
       SendMessage(this.Txt_NewCode.Handle, 5377, 1, "Example..  EGY ");
@@ -106,7 +106,7 @@ namespace SamFirm.SamFirm
       else
       {
         // Append mode adds the entry as a new last line and keeps the existing ones.
-        using (System.IO.TextWriter textWriter = (System.IO.TextWriter) new System.IO.StreamWriter(Logger.ModelsPath, true))
+        using (System.IO.TextWriter textWriter = new System.IO.StreamWriter(Logger.ModelsPath, true))
         {
           textWriter.WriteLine(this.Txt_NewModel.Text);
           Logger.WriteLine_infoDarkBlue("\n==> ");
@@ -123,7 +123,7 @@ namespace SamFirm.SamFirm
           Logger.ModelsPath = System.Windows.Forms.Application.StartupPath + "\\DLL\\Data1.dat";
           Logger.Models = System.IO.File.ReadAllLines(Logger.ModelsPath);
           this.mainForm.model_textbox.Items.Clear();
-          this.mainForm.model_textbox.Items.AddRange((object[]) System.IO.File.ReadAllLines(Logger.ModelsPath));
+          this.mainForm.model_textbox.Items.AddRange(System.IO.File.ReadAllLines(Logger.ModelsPath));
         }
       }
     }
@@ -134,7 +134,7 @@ namespace SamFirm.SamFirm
     /// </summary>
     private void Txt_NewModel_KeyPress(object sender, KeyPressEventArgs e)
     {
-      if ((int) e.KeyChar < 97 || (int) e.KeyChar > 122)
+      if (e.KeyChar < 'a' || e.KeyChar > 'z')
         return;
       e.KeyChar = System.Convert.ToChar(e.KeyChar.ToString().ToUpper());
     }
@@ -159,7 +159,7 @@ namespace SamFirm.SamFirm
       }
       else
       {
-        using (System.IO.TextWriter textWriter = (System.IO.TextWriter) new System.IO.StreamWriter(Logger.RegionPath, true))
+        using (System.IO.TextWriter textWriter = new System.IO.StreamWriter(Logger.RegionPath, true))
         {
           textWriter.WriteLine(str2);
           Logger.WriteLine_infoDarkBlue("\n==> ");
@@ -174,7 +174,7 @@ namespace SamFirm.SamFirm
           Logger.RegionPath = System.Windows.Forms.Application.StartupPath + "\\DLL\\Data2.dat";
           Logger.Region = System.IO.File.ReadAllLines(Logger.RegionPath);
           this.mainForm.region_textbox.Items.Clear();
-          this.mainForm.region_textbox.Items.AddRange((object[]) System.IO.File.ReadAllLines(Logger.RegionPath));
+          this.mainForm.region_textbox.Items.AddRange(System.IO.File.ReadAllLines(Logger.RegionPath));
         }
       }
     }
@@ -252,13 +252,13 @@ namespace SamFirm.SamFirm
       this.groupBox2.SuspendLayout();
       this.groupBox3.SuspendLayout();
       this.SuspendLayout();
-      this.groupBox1.Controls.Add((Control) this.autoDecrypt_checkbox);
-      this.groupBox1.Controls.Add((Control) this.Btn_Save);
-      this.groupBox1.Controls.Add((Control) this.Chk_zip_Extract);
-      this.groupBox1.Controls.Add((Control) this.Chk_OutPut);
-      this.groupBox1.Controls.Add((Control) this.Chk_zip_Del);
-      this.groupBox1.Controls.Add((Control) this.Chk_Decrypt_del);
-      this.groupBox1.Controls.Add((Control) this.Chk_Search);
+      this.groupBox1.Controls.Add(this.autoDecrypt_checkbox);
+      this.groupBox1.Controls.Add(this.Btn_Save);
+      this.groupBox1.Controls.Add(this.Chk_zip_Extract);
+      this.groupBox1.Controls.Add(this.Chk_OutPut);
+      this.groupBox1.Controls.Add(this.Chk_zip_Del);
+      this.groupBox1.Controls.Add(this.Chk_Decrypt_del);
+      this.groupBox1.Controls.Add(this.Chk_Search);
       this.groupBox1.Location = new System.Drawing.Point(12, 205);
       this.groupBox1.Name = "groupBox1";
       this.groupBox1.Size = new System.Drawing.Size(295, 193);
@@ -323,9 +323,9 @@ namespace SamFirm.SamFirm
       this.Chk_Search.TabIndex = 0;
       this.Chk_Search.Text = "Enable Search";
       this.Chk_Search.UseVisualStyleBackColor = true;
-      this.groupBox2.Controls.Add((Control) this.Btn_NewModel);
-      this.groupBox2.Controls.Add((Control) this.Txt_NewModel);
-      this.groupBox2.Controls.Add((Control) this.label3);
+      this.groupBox2.Controls.Add(this.Btn_NewModel);
+      this.groupBox2.Controls.Add(this.Txt_NewModel);
+      this.groupBox2.Controls.Add(this.label3);
       this.groupBox2.Location = new System.Drawing.Point(12, 12);
       this.groupBox2.Name = "groupBox2";
       this.groupBox2.Size = new System.Drawing.Size(295, 79);
@@ -373,11 +373,11 @@ namespace SamFirm.SamFirm
       this.Txt_NewCode.Size = new System.Drawing.Size(179, 20);
       this.Txt_NewCode.TabIndex = 1;
       this.Txt_NewCode.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.Txt_NewModel_KeyPress);
-      this.groupBox3.Controls.Add((Control) this.Btn_NewRegion);
-      this.groupBox3.Controls.Add((Control) this.label2);
-      this.groupBox3.Controls.Add((Control) this.Txt_NewCode);
-      this.groupBox3.Controls.Add((Control) this.label1);
-      this.groupBox3.Controls.Add((Control) this.Txt_NewRegion);
+      this.groupBox3.Controls.Add(this.Btn_NewRegion);
+      this.groupBox3.Controls.Add(this.label2);
+      this.groupBox3.Controls.Add(this.Txt_NewCode);
+      this.groupBox3.Controls.Add(this.label1);
+      this.groupBox3.Controls.Add(this.Txt_NewRegion);
       this.groupBox3.Location = new System.Drawing.Point(12, 97);
       this.groupBox3.Name = "groupBox3";
       this.groupBox3.Size = new System.Drawing.Size(295, 102);
@@ -396,9 +396,9 @@ namespace SamFirm.SamFirm
       this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
       this.BackColor = System.Drawing.Color.White;
       this.ClientSize = new System.Drawing.Size(320, 410);
-      this.Controls.Add((Control) this.groupBox3);
-      this.Controls.Add((Control) this.groupBox2);
-      this.Controls.Add((Control) this.groupBox1);
+      this.Controls.Add(this.groupBox3);
+      this.Controls.Add(this.groupBox2);
+      this.Controls.Add(this.groupBox1);
       this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
       this.Icon = (System.Drawing.Icon) resources.GetObject("$this.Icon");
       this.Name = nameof (SamSetting);

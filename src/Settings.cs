@@ -19,7 +19,7 @@ namespace SamFirm.SamFirm
         lines.Add(setting);
       else
         lines[index] = setting;
-      System.IO.File.WriteAllLines(path, (System.Collections.Generic.IEnumerable<string>) lines);
+      System.IO.File.WriteAllLines(path, lines);
     }
   }
 }

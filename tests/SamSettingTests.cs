@@ -226,7 +226,7 @@ namespace SamFirm.SamFirm.Tests
       foreach (char key in text)
       {
         KeyPressEventArgs e = new KeyPressEventArgs(key);
-        onKeyPress.Invoke((object) box, new object[] { (object) e });
+        onKeyPress.Invoke(box, new object[] { e });
         if (!e.Handled)
           box.AppendText(e.KeyChar.ToString());
       }
