@@ -96,8 +96,8 @@ namespace SamFirm.SamFirm
       string input = System.IO.File.ReadAllText(Logger.ModelsPath);
       // The typed text is matched as it is, and a match anywhere in the file counts as already
       // added. A name that is part of an existing line, such as a shorter prefix, is refused.
-      string str = new System.Text.RegularExpressions.Regex(System.Text.RegularExpressions.Regex.Escape(this.Txt_NewModel.Text)).Match(input).ToString();
-      if (str.Contains(this.Txt_NewModel.Text))
+      string match = new System.Text.RegularExpressions.Regex(System.Text.RegularExpressions.Regex.Escape(this.Txt_NewModel.Text)).Match(input).ToString();
+      if (match.Contains(this.Txt_NewModel.Text))
       {
         Logger.WriteLine_infoDarkBlue("\n==> ");
         Logger.WriteLine_Black("This Model ( " + this.Txt_NewModel.Text + " )");
@@ -145,25 +145,25 @@ namespace SamFirm.SamFirm
         return;
       // Any brackets the user typed are stripped. For example, " (EGY) " becomes "EGY" and the
       // stored line is "Egypt (EGY)".
-      string str1 = this.Txt_NewCode.Text.Replace("(", "").Replace(")", "").Trim();
-      string str2 = this.Txt_NewRegion.Text + " (" + str1 + ")";
+      string code = this.Txt_NewCode.Text.Replace("(", "").Replace(")", "").Trim();
+      string entry = this.Txt_NewRegion.Text + " (" + code + ")";
       string input = System.IO.File.ReadAllText(Logger.RegionPath);
       // As with models, a match of the code anywhere in the file counts as a duplicate, including
       // inside a country name.
-      string str3 = new System.Text.RegularExpressions.Regex(System.Text.RegularExpressions.Regex.Escape(str1)).Match(input).ToString();
-      if (str3.Contains(str1))
+      string match = new System.Text.RegularExpressions.Regex(System.Text.RegularExpressions.Regex.Escape(code)).Match(input).ToString();
+      if (match.Contains(code))
       {
         Logger.WriteLine_infoDarkBlue("\n==> ");
-        Logger.WriteLine_Black("This Country Code : " + str2);
+        Logger.WriteLine_Black("This Country Code : " + entry);
         Logger.WriteLine_Red(" is Already Added");
       }
       else
       {
         using (System.IO.TextWriter textWriter = new System.IO.StreamWriter(Logger.RegionPath, true))
         {
-          textWriter.WriteLine(str2);
+          textWriter.WriteLine(entry);
           Logger.WriteLine_infoDarkBlue("\n==> ");
-          Logger.WriteLine_Black("New Country Code : " + str2);
+          Logger.WriteLine_Black("New Country Code : " + entry);
           Logger.WriteLine_infoDarkBlue(" added successfully");
           textWriter.Flush();
           textWriter.Close();
@@ -215,7 +215,7 @@ namespace SamFirm.SamFirm
     /// </summary>
     private void Txt_NewRegion_KeyPress(object sender, KeyPressEventArgs e)
     {
-      if (!(this.Txt_NewRegion.Text.Trim() == string.Empty))
+      if (this.Txt_NewRegion.Text.Trim() != string.Empty)
         return;
       e.KeyChar = char.ToUpper(e.KeyChar);
     }
