@@ -96,8 +96,7 @@ namespace SamFirm.SamFirm
       string input = System.IO.File.ReadAllText(Logger.ModelsPath);
       // The typed text is matched as it is, and a match anywhere in the file counts as already
       // added. A name that is part of an existing line, such as a shorter prefix, is refused.
-      string match = new System.Text.RegularExpressions.Regex(System.Text.RegularExpressions.Regex.Escape(this.Txt_NewModel.Text)).Match(input).ToString();
-      if (match.Contains(this.Txt_NewModel.Text))
+      if (input.Contains(this.Txt_NewModel.Text))
       {
         Logger.WriteLine_infoDarkBlue("\n==> ");
         Logger.WriteLine_Black("This Model ( " + this.Txt_NewModel.Text + " )");
@@ -150,8 +149,7 @@ namespace SamFirm.SamFirm
       string input = System.IO.File.ReadAllText(Logger.RegionPath);
       // As with models, a match of the code anywhere in the file counts as a duplicate, including
       // inside a country name.
-      string match = new System.Text.RegularExpressions.Regex(System.Text.RegularExpressions.Regex.Escape(code)).Match(input).ToString();
-      if (match.Contains(code))
+      if (input.Contains(code))
       {
         Logger.WriteLine_infoDarkBlue("\n==> ");
         Logger.WriteLine_Black("This Country Code : " + entry);
